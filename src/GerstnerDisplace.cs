@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[ExecuteInEditMode]
+[RequireComponent (typeof(WaterBase))]
+public class GerstnerDisplace : Displace
+{
+	public GerstnerDisplace() {}
+}

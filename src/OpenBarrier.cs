@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class OpenBarrier : MonoBehaviour {
+
+	public Animator phatak1;
+	public Animator phatak2;
+	public AudioSource trainSound;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	public void openGates()
+	{
+		phatak1.enabled = true;
+		phatak2.enabled = true;
+
+		// The train sound keeps playing for three seconds after the gates start opening.
+		Invoke ("disableTrain",3.0f);
+	}
+
+	void disableTrain()
+	{
+		trainSound.enabled = false;
+	}
+}
