@@ -27,6 +27,6 @@ public class GameFailScript : MonoBehaviour {
 		// The ad shows only when ready; the menu loads either way.
 		if(Advertisement.IsReady() )
 			Advertisement.Show();
-		Application.LoadLevel ("MainMenu");
+		Application.LoadLevel ("BusSelection");
 	}
 }

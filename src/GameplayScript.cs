@@ -35,6 +35,7 @@ public class GameplayScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		isGameComplete = false;
+		isGameStarted = false;
 		ShowGameButtons();
 		currentTime = LevelTime;
 
@@ -52,6 +53,7 @@ public class GameplayScript : MonoBehaviour {
 	/// Level child 0 is the bus spawn, child 1 the parking spot.
 	/// </summary>
 	void SetLevel(int carNumber, int selectedLevel) {
+		vehicles.transform.GetChild(carNumber).gameObject.SetActive(true);
 		vehicles.transform.GetChild(carNumber).transform.position = LevelParent.transform.GetChild(selectedLevel).GetChild(0).transform.position;
 		vehicles.transform.GetChild(carNumber).transform.rotation = LevelParent.transform.GetChild(selectedLevel).GetChild(0).transform.rotation;
 		parkingpoint.transform.position = LevelParent.transform.GetChild(selectedLevel).GetChild(1).transform.position;
@@ -193,8 +195,12 @@ public class GameplayScript : MonoBehaviour {
 
 	void deActiveAllLights ()
 	{
+		for (int i = 0; i < lightmain.transform.childCount; i++)
+			lightmain.transform.GetChild(i).gameObject.SetActive(false);
 	}
 	public void activeLight ()
 	{
+		lightmain.transform.GetChild(counter).gameObject.SetActive(true);
+		counter++;
 	}
 }
