@@ -158,7 +158,12 @@ public static class Scenes
 		Add<EVP.VehicleCameraController>("Main Camera");
 
 		var points = Make("points").transform;
-		for (int i = 1; i <= 3; i++) Make("Checkpoint" + i, points, i == 1).tag = "cube";
+		for (int i = 1; i <= 3; i++)
+		{
+			var cube = Make("Checkpoint" + i, points, i == 1);
+			cube.tag = "cube";
+			cube.AddComponent<Collider>();
+		}
 		var guide = Add<SmootthhLook>("Guide");
 		guide.gameObject.AddComponent<Rigidbody>();
 		guide.target = points.GetChild(0);

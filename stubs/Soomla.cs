@@ -90,7 +90,7 @@ namespace Soomla.Store
 
 	public static class StoreInventory
 	{
-		static readonly Dictionary<string, int> balances = new Dictionary<string, int>();
+		internal static readonly Dictionary<string, int> balances = new Dictionary<string, int>();
 
 		public static int GetItemBalance(string itemId) => balances.TryGetValue(itemId, out int n) ? n : 0;
 
