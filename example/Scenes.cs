@@ -149,9 +149,9 @@ public static class Scenes
 		Add<ObjectiveDialogScript>("Objective").ObjectiveDialog = Ui("ObjectiveDialog");
 		var pause = Add<PauseMenuScript>("PauseMenu");
 		pause.PauseDialog = Ui("PauseDialog", false);
-		pause.buttonsTick = Ui("ButtonsTick");
-		pause.steeringTick = Ui("SteeringTick");
-		pause.tiltcheck = Ui("TiltTick");
+		pause.buttonsTick = Ui("ButtonsTick", true, pause.PauseDialog.transform);
+		pause.steeringTick = Ui("SteeringTick", true, pause.PauseDialog.transform);
+		pause.tiltcheck = Ui("TiltTick", true, pause.PauseDialog.transform);
 		pause.LeftButton = game.GameButtons[0];
 		pause.RightButton = game.GameButtons[1];
 		pause.Steering = game.GameButtons[2];
