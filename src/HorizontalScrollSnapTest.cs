@@ -50,6 +50,13 @@ public class HorizontalScrollSnapTest : MonoBehaviour {
 		Soomla.Store.StoreEvents.OnItemPurchased += onItemPurchased;
 	}
 
+	void OnDestroy()
+	{
+		// The store's events are static: a garage left behind by a scene load must not stay subscribed.
+		Soomla.Store.StoreEvents.OnSoomlaStoreInitialized -= onSoomlaStoreInitialized;
+		Soomla.Store.StoreEvents.OnItemPurchased -= onItemPurchased;
+	}
+
 	public void onUnexpectedStoreError(int errorCode)
 	{
 	}  

@@ -133,6 +133,9 @@ public class MenuTests
 			Load("BusSelection");
 			Assert.False(Find<HorizontalScrollSnapTest>().unlockAll.activeSelf);
 			Assert.Equal(1, PlayerPrefs.GetInt("Bus7Status"));
+			// The garage left behind by the reload no longer hears the store.
+			Assert.Single(StoreEvents.OnItemPurchased.GetInvocationList());
+			Assert.Single(StoreEvents.OnSoomlaStoreInitialized.GetInvocationList());
 		}
 		finally
 		{
