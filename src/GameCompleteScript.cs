@@ -11,13 +11,13 @@ public class GameCompleteScript : MonoBehaviour {
 	{
 		// Restores normal time, since the result dialog paused the game.
 		Time.timeScale = 1;
-		int currentlevel = PlayerPrefs.GetInt("ModeSelection");
+		int modeSelection = PlayerPrefs.GetInt("ModeSelection");
 		// The key is per mode, e.g. "CurrentLevel2"; a missing key counts as level 1.
-		int point = PlayerPrefs.GetInt ("CurrentLevel"+currentlevel, 1);
-		point++;
-		PlayerPrefs.SetInt ("CurrentLevel"+currentlevel, point);
+		int level = PlayerPrefs.GetInt ("CurrentLevel"+modeSelection, 1);
+		level++;
+		PlayerPrefs.SetInt ("CurrentLevel"+modeSelection, level);
 		// Level 10 becomes 11, which exceeds ten, so play returns to bus selection.
-		if(point <= 10)
+		if(level <= 10)
 			Application.LoadLevel(Application.loadedLevel);
 		else
 			Application.LoadLevel ("BusSelection");

@@ -39,8 +39,8 @@ public class GameplayScript : MonoBehaviour {
 		ShowGameButtons();
 		currentTime = LevelTime;
 
-		int currentlevel = PlayerPrefs.GetInt ("ModeSelection");
-		int selectedLevel = PlayerPrefs.GetInt ("CurrentLevel"+currentlevel);
+		int modeSelection = PlayerPrefs.GetInt ("ModeSelection");
+		int selectedLevel = PlayerPrefs.GetInt ("CurrentLevel"+modeSelection);
 		int carNumber =  PlayerPrefs.GetInt("SelectedBus");
 		
 		
@@ -130,19 +130,19 @@ public class GameplayScript : MonoBehaviour {
 	{
 		
 		
-		int currentlevel = PlayerPrefs.GetInt ("ModeSelection");
-		int LEVELCOUNT = PlayerPrefs.GetInt ("totalLevels"+currentlevel,1);
-		int selectedLevel = PlayerPrefs.GetInt ("CurrentLevel"+currentlevel,1);
+		int modeSelection = PlayerPrefs.GetInt ("ModeSelection");
+		int totalAllowedLevels = PlayerPrefs.GetInt ("totalLevels"+modeSelection,1);
+		int selectedLevel = PlayerPrefs.GetInt ("CurrentLevel"+modeSelection,1);
 		int userCash = PlayerPrefs.GetInt ("UserCash");
 		// E.g. level 3 pays 1500.
 		userCash += 500 * selectedLevel;
 		RewardText.text = 500*selectedLevel+string.Empty;
 		PlayerPrefs.SetInt ("UserCash", userCash);
 		// Only clearing the highest unlocked level unlocks another.
-		if(selectedLevel == LEVELCOUNT)
+		if(selectedLevel == totalAllowedLevels)
 		{
-			LEVELCOUNT += 1;
-			PlayerPrefs.SetInt ("totalLevels"+currentlevel, LEVELCOUNT);
+			totalAllowedLevels += 1;
+			PlayerPrefs.SetInt ("totalLevels"+modeSelection, totalAllowedLevels);
 		}
 		isGameComplete = true;
 		HideGameButtons();

@@ -12,8 +12,8 @@ public class LevelSelectionScript : MonoBehaviour {
 	void Start () {
         // Resets the time scale in case the scene was reached from a paused game, where it was 0.
         Time.timeScale = 1f;
-        int ModeSelection = PlayerPrefs.GetInt("ModeSelection");
-        int totalAllowedLevels = PlayerPrefs.GetInt("totalLevels" + ModeSelection, 1);
+        int modeSelection = PlayerPrefs.GetInt("ModeSelection");
+        int totalAllowedLevels = PlayerPrefs.GetInt("totalLevels" + modeSelection, 1);
         // Assumes locks holds at least 10 entries and totalAllowedLevels is no more than its
         // length.
         for (int i = 0; i < 10; i++)
@@ -27,12 +27,12 @@ public class LevelSelectionScript : MonoBehaviour {
 	}
     public void LevelButtonClicked(int level)
     {
-        int ModeSelection = PlayerPrefs.GetInt("ModeSelection");
+        int modeSelection = PlayerPrefs.GetInt("ModeSelection");
         // Level buttons pass a 0-based index and the stored level is 1-based. The scene name is
         // "MODE " followed by the mode number.
-        PlayerPrefs.SetInt("CurrentLevel"+ModeSelection,level+1);
+        PlayerPrefs.SetInt("CurrentLevel"+modeSelection,level+1);
         GameObject.Find("Loading").GetComponent<Image>().enabled= true;
-        Application.LoadLevel("MODE "+ModeSelection);
+        Application.LoadLevel("MODE "+modeSelection);
     }
 	// Update is called once per frame
 	void Update () {
